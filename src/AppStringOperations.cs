@@ -27,13 +27,13 @@ namespace  WpfApplication16
                 if (File.Exists(filePath))
                 {
                     // First, open a StreamReader to read the file
-                    StreamReader sr = new StreamReader(filePath);
-                    // pass the entire input file to the StringReader object
-                    string sourceString = sr.ReadToEnd();
-                    // close and clean up
-                    sr.Close();
-                    sr.Dispose();
-                    sr = null;
+                    string sourceString;
+                    // pass the entire input file to the StringReader object; using closes the
+                    // reader, also when the read fails
+                    using (StreamReader sr = new StreamReader(filePath))
+                    {
+                        sourceString = sr.ReadToEnd();
+                    }
 
 
                     // Now, create a StringReader to read from sourceString
