@@ -67,26 +67,25 @@ namespace WpfApplication16
                 }
 
 
-                string iniFile = AppDefs.FILES_APPLICATION_SETTINGS_FILE;
-                string iniFile1 =
-                    Path.Combine(workingFolder, iniFile);
+                string settingsFile =
+                    Path.Combine(workingFolder, AppDefs.FILES_APPLICATION_SETTINGS_FILE);
 
                 // When the settings file is missing, SavedImagePath, SavedSongPath and ImageCount
                 // keep the context's own values. The fallbacks below apply only when a key exists
                 // but reading it fails.
-                if (File.Exists(iniFile1))
+                if (File.Exists(settingsFile))
                 {
                     AppStringOperations o = new AppStringOperations();
-                    Hashtable wizardSettings = o.ReadPropertiesFromFileInHashTable(
-                        iniFile1,
+                    Hashtable applicationSettings = o.ReadPropertiesFromFileInHashTable(
+                        settingsFile,
                         AppDefs.FILES_APPLICATION_SETTINGS_FILE_SEPARATOR);
-                    if (wizardSettings != null)
+                    if (applicationSettings != null)
                     {
-                        if (wizardSettings.Contains(AppDefs.APPLICATION_SETTINGS_DEFAULT_IMAGE_PATH))
+                        if (applicationSettings.Contains(AppDefs.APPLICATION_SETTINGS_DEFAULT_IMAGE_PATH))
                         {
                             try
                             {
-                                object obj = wizardSettings[AppDefs.APPLICATION_SETTINGS_DEFAULT_IMAGE_PATH];
+                                object obj = applicationSettings[AppDefs.APPLICATION_SETTINGS_DEFAULT_IMAGE_PATH];
                                 // A null value makes ToString throw, so the fallback path below is
                                 // used.
                                 AppCurrentContext.GetInstance().SavedImagePath = obj.ToString();
@@ -97,11 +96,11 @@ namespace WpfApplication16
                             }
                         }
 
-                        if (wizardSettings.Contains(AppDefs.APPLICATION_SETTINGS_DEFAULT_SONG_PATH))
+                        if (applicationSettings.Contains(AppDefs.APPLICATION_SETTINGS_DEFAULT_SONG_PATH))
                         {
                             try
                             {
-                                object obj = wizardSettings[AppDefs.APPLICATION_SETTINGS_DEFAULT_SONG_PATH];
+                                object obj = applicationSettings[AppDefs.APPLICATION_SETTINGS_DEFAULT_SONG_PATH];
                                 AppCurrentContext.GetInstance().SavedSongPath = obj.ToString();
                             }
                             catch
@@ -110,11 +109,11 @@ namespace WpfApplication16
                             }
                         }
 
-                        if (wizardSettings.Contains(AppDefs.APPLICATION_SETTINGS_IMAGE_COUNT))
+                        if (applicationSettings.Contains(AppDefs.APPLICATION_SETTINGS_IMAGE_COUNT))
                         {
                             try
                             {
-                                object obj = wizardSettings[AppDefs.APPLICATION_SETTINGS_IMAGE_COUNT];
+                                object obj = applicationSettings[AppDefs.APPLICATION_SETTINGS_IMAGE_COUNT];
                                 // A value that is not a number, or is outside the int range, falls
                                 // back to 100. A null value converts to 0.
                                 AppCurrentContext.GetInstance().ImageCount = Convert.ToInt32(obj);
