@@ -161,7 +161,7 @@ namespace WpfApplication16
 
             try
             {
-                List<System.Windows.Controls.Control> ctrlsToremove = new List<Control>();
+                List<Control> ctrlsToremove = new List<Control>();
                 // Matches are collected and removed afterwards, because changing Children while
                 // enumerating it invalidates the enumerator.
                 foreach (Control ctrl in canvas1.Children)
@@ -215,18 +215,18 @@ namespace WpfApplication16
 
                 System.Threading.Thread.Sleep(2000);
 
-                UserControl1 ctrl2x;
+                UserControl1 userControl;
         foreach (Control ctrl in canvas1.Children)
         {
             if (ctrl is UserControl1)
             {
 
-                ctrl2x = (UserControl1)ctrl;
-                if (ctrl2x.Canta != null)
+                userControl = (UserControl1)ctrl;
+                if (userControl.Canta != null)
                 {
-                    ctrl2x.Canta.Stop();
-                    ctrl2x.Canta.Close();
-                    ctrl2x.Canta = null;
+                    userControl.Canta.Stop();
+                    userControl.Canta.Close();
+                    userControl.Canta = null;
                 }
             }
 
@@ -266,23 +266,23 @@ namespace WpfApplication16
                     // Removal happens in a second loop because userControls cannot change inside
                     // its own foreach.
                     List<UserControl1> usrCtrlToremove = new List<UserControl1>();
-                    foreach (UserControl1 cxl in userControls)
+                    foreach (UserControl1 hiddenControl in userControls)
                     {
                         counter++;
-                        cxl.Canta.Stop();
-                        cxl.Canta.Close();
-                         cxl.Canta = null;
-                        usrCtrlToremove.Add(cxl);
+                        hiddenControl.Canta.Stop();
+                        hiddenControl.Canta.Close();
+                         hiddenControl.Canta = null;
+                        usrCtrlToremove.Add(hiddenControl);
                          if (counter > 6)
                         {
                         break;
                     }
                     }
 
-                    foreach (UserControl1 cxl4 in usrCtrlToremove)
+                    foreach (UserControl1 hiddenControl in usrCtrlToremove)
                     {
-                        userControls.Remove(cxl4);
-                        canvas1.Children.Remove(cxl4);
+                        userControls.Remove(hiddenControl);
+                        canvas1.Children.Remove(hiddenControl);
                     }
                     usrCtrlToremove.Clear();
 
